@@ -17,6 +17,7 @@ public class Root : EZData.Context
         Ingame = new IngameScreen(this);
         Pause = new PauseScreen(this);
         Endgame = new EndgameScreen(this);
+        Download = new DownloadScreen(this);
         // SettingScreen reads PlayerPrefs as it is built, so stored settings are loaded when Root
         // is created.
         Setting = new SettingScreen(this);
@@ -28,5 +29,6 @@ public class Root : EZData.Context
     public IngameScreen Ingame { get; private set; }
     public PauseScreen Pause { get; private set; }
     public EndgameScreen Endgame { get; private set; }
+    public DownloadScreen Download { get; private set; }
     public SettingScreen Setting { get; private set; }
 }

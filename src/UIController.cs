@@ -30,6 +30,8 @@ public class UIController : MonoBehaviour {
 
 	void MenuOnClickPlay(){
 		Debug.Log ("MenuOnClickPlay");
+		NGUITools.SetActive (MenuTableSelectSong, true);
+		NGUITools.SetActive (MenuPlayButton, false);
 	}
 
 
