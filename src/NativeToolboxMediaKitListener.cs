@@ -45,9 +45,8 @@ public class NativeToolboxMediaKitListener : MonoBehaviour {
   }
 
   private void OnAudioItemInfoArrived(AudioFileInfo audioInfo) {
-    var title = string.Empty;
     // Only an empty title becomes "Unknow".
-    title = audioInfo.title == string.Empty ? "Unknow" : audioInfo.title;
+    var title = audioInfo.title == string.Empty ? "Unknow" : audioInfo.title;
 
     if (_debug) {
       Debug.Log(GetType().ToString() + "::OnAudioItemInfoArrived: title -> "
