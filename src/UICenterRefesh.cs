@@ -5,7 +5,7 @@ public class UICenterRefesh : MonoBehaviour {
 
     // Use this for initialization
 	IEnumerator Start () {
-	    // Fetched before the wait; without a UICenterOnChild on this object, line 216 throws.
+	    // Fetched before the wait; without a UICenterOnChild on this object, the enable below throws.
 	    UICenterOnChild centerOnChild = gameObject.GetComponent<UICenterOnChild>();
         yield return new WaitForSeconds(1);
 
