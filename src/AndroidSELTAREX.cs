@@ -14,12 +14,12 @@ public class AndroidSELTAREX {
 	{ 
 		// Attaches the calling thread to the JVM so the JNI calls below can run from it.
 		AndroidJNI.AttachCurrentThread();
-		AndroidJavaClass jc = new AndroidJavaClass("com.unity3d.player.UnityPlayer");
-		AndroidJavaObject jo = jc.GetStatic<AndroidJavaObject>("currentActivity");
+		AndroidJavaClass unityPlayer = new AndroidJavaClass("com.unity3d.player.UnityPlayer");
+		AndroidJavaObject currentActivity = unityPlayer.GetStatic<AndroidJavaObject>("currentActivity");
 		
 		// The Java object is built with the current Unity activity, so Init needs that activity to
 		// exist.
-		_joSELTAREX = new AndroidJavaObject("com.seltarex.info.SELTAREX", jo);
+		_joSELTAREX = new AndroidJavaObject("com.seltarex.info.SELTAREX", currentActivity);
 	}
 
     #region Facebook
